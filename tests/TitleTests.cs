@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class TitleTests : EngineTest
+{
+    static string Scene => SceneManager.GetActiveScene().name;
+
+    [Fact]
+    public void SpaceBlinksReadyAndLoadsVirusTwoSecondsLater()
+    {
+        var title = new GameObject("start").AddComponent<start>();
+        title.ready = new GameObject("ready");
+        var ready = title.ready.AddComponent<SpriteRenderer>();
+        title.r = title.gameObject.AddComponent<AudioSource>();
+        Engine.Step(10);
+        Assert.False(title.r.isPlaying);
+        Input.Press(KeyCode.Space);
+        Engine.Step(6);
+        Assert.True(title.r.isPlaying);
+        Assert.True(ready.enabled);
+        Engine.Step();
+        Assert.False(ready.enabled);
+        Engine.Step(5);
+        Assert.True(ready.enabled);
+        Engine.Step(87);
+        Assert.Null(Scene);
+        Engine.Step();
+        Assert.Equal("virus", Scene);
+    }
+
+    [Fact]
+    public void ScenechangeLoadsItsSceneTimeSecondsAfterItsFirstFrame()
+    {
+        var change = new GameObject("scene").AddComponent<scenechange>();
+        change.sceneName = "success";
+        change.time = 1;
+        Engine.Step(49);
+        Assert.Null(Scene);
+        Engine.Step();
+        Assert.Equal("success", Scene);
+    }
+}
