@@ -9,10 +9,8 @@ public class TitleTests : EngineTest
     [Fact]
     public void SpaceBlinksReadyAndLoadsVirusTwoSecondsLater()
     {
-        var title = new GameObject("start").AddComponent<start>();
-        title.ready = new GameObject("ready");
-        var ready = title.ready.AddComponent<SpriteRenderer>();
-        title.r = title.gameObject.AddComponent<AudioSource>();
+        var title = Levels.Title();
+        var ready = title.ready.GetComponent<SpriteRenderer>();
         Engine.Step(10);
         Assert.False(title.r.isPlaying);
         Input.Press(KeyCode.Space);
@@ -32,7 +30,7 @@ public class TitleTests : EngineTest
     [Fact]
     public void ScenechangeLoadsItsSceneTimeSecondsAfterItsFirstFrame()
     {
-        var change = new GameObject("scene").AddComponent<scenechange>();
+        var change = Levels.Make("scene").AddComponent<scenechange>();
         change.sceneName = "success";
         change.time = 1;
         Engine.Step(49);
