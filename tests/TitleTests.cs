@@ -1,11 +1,8 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class TitleTests : EngineTest
 {
-    static string Scene => SceneManager.GetActiveScene().name;
-
     [Fact]
     public void SpaceBlinksReadyAndLoadsVirusTwoSecondsLater()
     {
