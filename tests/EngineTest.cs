@@ -27,17 +27,29 @@ public abstract class EngineTest
 
     protected static GameObject[] All(string tag) => GameObject.FindGameObjectsWithTag(tag);
 
-    protected static quanyecha Quanyecha(Transform camera, float x)
+    // An object with the parts the scripts ask for, and T wired as a scene's inspector would: a camera field gets the
+    // main camera, other transforms the object's own, a sound its AudioSource, and a prefab a new inactive one with a
+    // Rigidbody2D, tagged "Type.field".
+    protected static T Spawn<T>(string tag, float x = 0, float y = 0) where T : MonoBehaviour, new()
     {
-        var o = Levels.Make("quanyecha", "enemy", x, 0);
+        var o = Levels.Make(typeof(T).Name, tag, x, y);
         o.AddComponent<Animator>();
         o.AddComponent<Rigidbody2D>();
         o.AddComponent<SpriteRenderer>();
         o.AddComponent<BoxCollider2D>();
-        var q = o.AddComponent<quanyecha>();
-        q.camera = camera;
-        q.death = Levels.Prefab("effect", "effect");
-        q.death_ = o.transform;
-        return q;
+        var sound = o.AddComponent<AudioSource>();
+        var c = o.AddComponent<T>();
+        var camera = GameObject.FindGameObjectWithTag("MainCamera").transform;
+        foreach (var f in typeof(T).GetFields())
+        {
+            if (f.GetValue(c) != null) continue;
+            if (f.FieldType == typeof(Transform)) f.SetValue(c, f.Name.StartsWith("camera") ? camera : o.transform);
+            if (f.FieldType == typeof(AudioSource)) f.SetValue(c, sound);
+            if (f.FieldType != typeof(GameObject)) continue;
+            var prefab = Levels.Prefab(f.Name, typeof(T).Name + "." + f.Name);
+            prefab.AddComponent<Rigidbody2D>();
+            f.SetValue(c, prefab);
+        }
+        return c;
     }
 }

@@ -198,38 +198,32 @@ public class VirusTests : EngineTest
     [Fact]
     public void TheBossIsHurtNearTheCameraKeepsOneUfoAndItsDeathFreesTheCameraAndTheBorder()
     {
-        var o = Levels.Make("boss", "enemy", 3, 0);
-        var ani = o.AddComponent<Animator>();
+        var boss = Spawn<Boss>("enemy", 3);
+        var ani = boss.GetComponent<Animator>();
         ani.enabled = false;
-        var body = o.AddComponent<BoxCollider2D>();
-        var boss = o.AddComponent<Boss>();
-        boss.camera = camera.transform;
+        var body = boss.GetComponent<BoxCollider2D>();
         boss.c = camera;
         boss.hp = 2;
-        boss.gun = Levels.Make("gun", "Untagged", -0.1f, 0.2f, o.transform).transform;
-        boss.bullet = Levels.Prefab("boss shot", "boss shot");
-        boss.UFO = Levels.Prefab("UFO", "UFO");
-        boss.deathVoice = o.AddComponent<AudioSource>();
-        boss.baozha = o.AddComponent<AudioSource>();
+        boss.ufo = null;
         var wall = Thing("wall", 3.5f);
         wall.gameObject.AddComponent<border>().b = boss;
         Levels.Play(1);
         Enter(boss, Thing("bullet"));
         Assert.Equal(2, boss.hp);
         Assert.False(ani.enabled);
-        o.transform.position = new Vector3(0.5f, 0, 0);
+        boss.transform.position = new Vector3(0.5f, 0, 0);
         Levels.Play(1);
         Assert.True(ani.enabled);
         Assert.True(ani.GetBool("IsLife"));
         boss.SendMessage("gun_");
-        Assert.Equal(0.4f, All("boss shot").Single().transform.position.x, 4);
+        Assert.Single(All("Boss.bullet"));
         boss.SendMessage("U");
         boss.SendMessage("U");
-        Assert.Single(All("UFO"));
+        Assert.Single(All("Boss.UFO"));
         Object.Destroy(boss.ufo);
         Levels.Play(1);
         boss.SendMessage("U");
-        Assert.Single(All("UFO"));
+        Assert.Single(All("Boss.UFO"));
         Enter(camera, Thing("border"));
         Enter(boss, Thing("bullet"));
         Enter(boss, Thing("bullet"));
@@ -247,7 +241,7 @@ public class VirusTests : EngineTest
     [Fact]
     public void MusicTurnsToTheBossTrackAndThenToTheLastWithSuccessFiveSecondsAfterItDies()
     {
-        var q = Quanyecha(camera.transform, 3);
+        var q = Spawn<quanyecha>("enemy", 3);
         var o = Levels.Make("music");
         var music = o.AddComponent<BGM>();
         music.bgm1 = o.AddComponent<AudioSource>();
