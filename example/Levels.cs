@@ -126,7 +126,7 @@ public static class Levels
         follow.border = border;
         follow.cam = fly.AddComponent<Fly>();
         follow.player = h;
-        var game = Make("GameControll").AddComponent<RokeManGameControll>();
+        var game = Make("GameControll", "GameController").AddComponent<RokeManGameControll>();
         game.player = h;
         game.zhuankuai = Prefab("zhuankuai", "ground");
         game.zhuankuai.AddComponent<BoxCollider2D>();
@@ -134,7 +134,7 @@ public static class Levels
         game.zhuankuai.AddComponent<zhuankuai>();
         game.tran1 = new[] { Point(null, "tran1 0", 1, 0.2f), Point(null, "tran1 1", 1.3f, 0.4f), Point(null, "tran1 2", 1.6f, 0.6f) };
         game.tran2 = new[] { Point(null, "tran2 0", 3, 0.2f), Point(null, "tran2 1", 3.3f, 0.4f) };
-        game.prefab_death = Prefab("death");
+        game.prefab_death = Prefab("death", "effect");
         game.prefab_death.AddComponent<death>();
         Ground();
         return h;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { Space, A, D, J, K, S, U, W }
+    public enum KeyCode { Space, A, D, J, K, S, W }
 
     public static class Input
     {
