@@ -29,12 +29,21 @@ public static class Levels
 
     static Transform Point(Transform parent, string name, float x, float y, float angle = 0) => Make(name, "Untagged", x, y, parent, angle).transform;
 
-    static GameObject Ground()
+    static void Ground()
     {
         ground = Make("ground", "ground");
         ground.AddComponent<BoxCollider2D>();
         touched = null;
-        return ground;
+    }
+
+    // The parts that the scripts of a moving body ask for.
+    public static GameObject Body(GameObject o)
+    {
+        o.AddComponent<SpriteRenderer>();
+        o.AddComponent<Rigidbody2D>();
+        o.AddComponent<Animator>();
+        o.AddComponent<BoxCollider2D>();
+        return o;
     }
 
     public static start Title()
@@ -59,11 +68,7 @@ public static class Levels
         game.L = new Image[11];
         for (var i = 0; i < game.L.Length; i++)
             game.L[i] = Make("life " + i, "Untagged", -1 + 0.1f * i, 0.9f, camera.transform).AddComponent<Image>();
-        var player = Prefab("player", "player");
-        player.AddComponent<SpriteRenderer>();
-        player.AddComponent<Rigidbody2D>();
-        player.AddComponent<Animator>();
-        player.AddComponent<BoxCollider2D>();
+        var player = Body(Prefab("player", "player"));
         var p = player.AddComponent<PlayerControll>();
         p.h = 0.5f;
         p.death = player.AddComponent<AudioSource>();
@@ -101,11 +106,7 @@ public static class Levels
         border.AddComponent<BoxCollider2D>().enabled = false;
         var fly = Make("fly", "Untagged", 1, 0, camera.transform);
         fly.AddComponent<BoxCollider2D>();
-        var hero = Make("hero", "player");
-        hero.AddComponent<SpriteRenderer>();
-        hero.AddComponent<Rigidbody2D>();
-        hero.AddComponent<Animator>();
-        hero.AddComponent<BoxCollider2D>();
+        var hero = Body(Make("hero", "player"));
         var h = hero.AddComponent<RokeManControll>();
         var t = hero.transform;
         h.gun_right = Point(t, "gun_right", 0.1f, 0.05f);

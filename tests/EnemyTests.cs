@@ -126,10 +126,7 @@ public class EnemyTests : EngineTest
         p.SendMessage("shoot");
         var shell = All("paotai.paodan");
         Assert.Equal(new Vector2(-2, 2), Assert.Single(shell).GetComponent<Rigidbody2D>().velocity);
-        Engine.Step(49);
-        Assert.True(shell[0] != null);
-        Engine.Step();
-        Assert.True(shell[0] == null);
+        RemovedAfter(50, shell[0]);
         ShootDown(p, 10);
     }
 
@@ -276,10 +273,7 @@ public class EnemyTests : EngineTest
         Assert.Single(All("followDaodan.death"));
         ShootDown(Spawn<followDaodan>("enemy"), 5);
         var late = Spawn<followDaodan>("enemy");
-        Engine.Step(149);
-        Assert.True(late != null);
-        Engine.Step();
-        Assert.True(late == null);
+        RemovedAfter(150, late);
     }
 
     [Fact]
@@ -313,18 +307,12 @@ public class EnemyTests : EngineTest
         Assert.Equal(0.1f, At(b).x, 4);
         Assert.True(b.destory.isPlaying);
         Assert.False(ring.enabled || b.GetComponent<SpriteRenderer>().enabled);
-        Engine.Step(48);
-        Assert.True(b != null);
-        Engine.Step();
-        Assert.True(b == null);
+        RemovedAfter(49, b);
         var soft = Spawn<bullet>("bullet");
         Enter(soft, Thing("defined"));
         Assert.Equal("bullet_no", soft.tag);
         Assert.Equal(0.5f, soft.destory.volume);
-        Engine.Step(74);
-        Assert.True(soft != null);
-        Engine.Step();
-        Assert.True(soft == null);
+        RemovedAfter(75, soft);
         var f = Spawn<F_bullet>("bullet");
         f.speed = 0.05f;
         Engine.Step();
@@ -378,10 +366,7 @@ public class EnemyTests : EngineTest
         Engine.Step();
         Assert.True(stone == null);
         Assert.Single(All("stone_bullet.death"));
-        Engine.Step(147);
-        Assert.True(late != null);
-        Engine.Step();
-        Assert.True(late == null);
+        RemovedAfter(148, late);
     }
 
     [Fact]
@@ -416,10 +401,7 @@ public class EnemyTests : EngineTest
         Assert.False(launched.GetComponent<SpriteRenderer>().enabled);
         Assert.True(Physics2D.GetIgnoreCollision(player, launched.GetComponent<Collider2D>()));
         Assert.True(launched.d.isPlaying);
-        Engine.Step(99);
-        Assert.True(launched != null);
-        Engine.Step();
-        Assert.True(launched == null);
+        RemovedAfter(100, launched);
     }
 
     [Fact]
@@ -463,9 +445,6 @@ public class EnemyTests : EngineTest
     public void TheDeathEffectIsRemovedTwoSecondsAfterItsFirstFrame()
     {
         var effect = Spawn<death>("effect");
-        Engine.Step(99);
-        Assert.True(effect != null);
-        Engine.Step();
-        Assert.True(effect == null);
+        RemovedAfter(100, effect);
     }
 }

@@ -27,16 +27,21 @@ public abstract class EngineTest
 
     protected static GameObject[] All(string tag) => GameObject.FindGameObjectsWithTag(tag);
 
+    // The object is still there after frames − 1 more frames, and gone after the next one.
+    protected static void RemovedAfter(int frames, Object o)
+    {
+        Levels.Play(frames - 1);
+        Assert.True(o != null);
+        Levels.Play(1);
+        Assert.True(o == null);
+    }
+
     // An object with the parts the scripts ask for, and T wired as a scene's inspector would: a camera field gets the
     // main camera, other transforms the object's own, a sound its AudioSource, and a prefab a new inactive one with a
     // Rigidbody2D, tagged "Type.field".
     protected static T Spawn<T>(string tag, float x = 0, float y = 0) where T : MonoBehaviour, new()
     {
-        var o = Levels.Make(typeof(T).Name, tag, x, y);
-        o.AddComponent<Animator>();
-        o.AddComponent<Rigidbody2D>();
-        o.AddComponent<SpriteRenderer>();
-        o.AddComponent<BoxCollider2D>();
+        var o = Levels.Body(Levels.Make(typeof(T).Name, tag, x, y));
         var sound = o.AddComponent<AudioSource>();
         var c = o.AddComponent<T>();
         var camera = GameObject.FindGameObjectWithTag("MainCamera").transform;

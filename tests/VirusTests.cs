@@ -134,10 +134,7 @@ public class VirusTests : EngineTest
         Assert.True(Physics2D.GetIgnoreCollision(enemy, Body));
         Hold(10, KeyCode.D, KeyCode.K);
         Assert.Equal(x, X);
-        Levels.Play(88);
-        Assert.True(player != null);
-        Levels.Play(1);
-        Assert.True(player == null);
+        RemovedAfter(89, player);
     }
 
     [Fact]
@@ -232,10 +229,7 @@ public class VirusTests : EngineTest
         Assert.False(body.enabled);
         Levels.Play(1);
         Assert.False(wall.enabled);
-        Levels.Play(248);
-        Assert.True(boss != null);
-        Levels.Play(1);
-        Assert.True(boss == null);
+        RemovedAfter(249, boss);
     }
 
     [Fact]

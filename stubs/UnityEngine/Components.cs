@@ -50,8 +50,16 @@ namespace UnityEngine
 
         public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore = true)
         {
-            if (ignore) ignored.Add((a, b)); else ignored.Remove((a, b));
-            if (ignore) ignored.Add((b, a)); else ignored.Remove((b, a));
+            if (ignore)
+            {
+                ignored.Add((a, b));
+                ignored.Add((b, a));
+            }
+            else
+            {
+                ignored.Remove((a, b));
+                ignored.Remove((b, a));
+            }
         }
 
         public static bool GetIgnoreCollision(Collider2D a, Collider2D b) => ignored.Contains((a, b));

@@ -42,9 +42,10 @@ namespace UnityEngine
 
         static bool Runs(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 
+        // Forgotten objects compare equal to null, as destroyed ones do.
         public static void Reset()
         {
-            objects.Clear();
+            foreach (var o in objects.ToList()) Remove(o);
             invokes.Clear();
             destroys.Clear();
             frame = 0;
