@@ -115,6 +115,8 @@ public static class Levels
         h.gun_left_jump = Point(t, "gun_left_jump", -0.1f, 0.1f, 180);
         h.liftTransform = Point(t, "liftTransform", 0, 0.15f);
         h.defined = Make("defined", "wudi", 0, 0, t);
+        h.defined.AddComponent<CircleCollider2D>();
+        h.defined.AddComponent<wudi>().player = hero;
         h.onGround = hero.AddComponent<AudioSource>();
         h.hurtmusic = hero.AddComponent<AudioSource>();
         h.prefab_bullet = Prefab("bullet", "bullet");

@@ -566,6 +566,8 @@ public class PlayerControll : MonoBehaviour
 		// Only these tags count as landing. They end the jump and the drop.
 		if (col.gameObject.tag == "ground" || col.gameObject.tag == "groundNoDown")
 		{
+			if (ground != null) Physics2D.IgnoreCollision(ground.GetComponent<Collider2D>(), GetComponent<Collider2D>(), false);
+			ground = col.gameObject;
             groundVoice.Play();
             time_jump = 0;
 			isground = true;

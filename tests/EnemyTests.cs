@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -313,15 +314,17 @@ public class EnemyTests : EngineTest
         Assert.Equal("bullet_no", soft.tag);
         Assert.Equal(0.5f, soft.destory.volume);
         RemovedAfter(75, soft);
-        var f = Spawn<F_bullet>("bullet");
-        f.speed = 0.05f;
-        Engine.Step();
-        Enter(f, Thing("bufferBox"));
-        Engine.Step(49);
-        Assert.Equal(0.05f, At(f).x, 4);
-        Assert.True(Ani(f, "IsDestory"));
-        Engine.Step();
-        Assert.True(f == null);
+        Levels.RokeMan();
+        Levels.Play(104);
+        Hold(12, KeyCode.J);
+        var f = All("bullet").Select(o => o.transform).ToArray();
+        Enter(f[0], Thing("bufferBox"));
+        var x = At(f[0]).x;
+        Hold(10, KeyCode.J);
+        Assert.Equal(x, At(f[0]).x);
+        Assert.True(Ani(f[0], "IsDestory"));
+        Assert.False(Ani(f[1], "IsDestory") || Ani(All("bullet").Last().transform, "IsDestory"));
+        RemovedAfter(40, f[0]);
         var walled = new MonoBehaviour[] { Spawn<bullet>("bullet"), Spawn<F_bullet>("bullet") };
         foreach (var w in walled) Enter(w, Thing("wall"));
         Engine.Step();
@@ -427,17 +430,21 @@ public class EnemyTests : EngineTest
     [Fact]
     public void ShieldsLetEnemiesThroughThePlayerUntilTheyLeave()
     {
-        var w = Spawn<wudi>("wudi");
-        w.player = player.gameObject;
-        Engine.Step();
-        foreach (var shield in new MonoBehaviour[] { Spawn<defined>("defined"), w })
+        var hero = Levels.RokeMan();
+        // The run-and-gun shield finds the first player; the climbing level's is wired to its hero.
+        var shields = new (Component, Collider2D)[]
         {
-            Engine.Step();
+            (Spawn<defined>("defined"), player),
+            (hero.defined.GetComponent<Collider2D>(), hero.GetComponent<Collider2D>()),
+        };
+        Engine.Step();
+        foreach (var (shield, body) in shields)
+        {
             var enemy = Thing("enemy");
             Enter(shield, enemy);
-            Assert.True(Physics2D.GetIgnoreCollision(enemy, player));
+            Assert.True(Physics2D.GetIgnoreCollision(enemy, body));
             shield.SendMessage("OnTriggerExit2D", enemy);
-            Assert.False(Physics2D.GetIgnoreCollision(enemy, player));
+            Assert.False(Physics2D.GetIgnoreCollision(enemy, body));
         }
     }
 

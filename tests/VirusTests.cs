@@ -57,7 +57,7 @@ public class VirusTests : EngineTest
     }
 
     [Fact]
-    public void PlatformsAboveAreUntaggedAndSPlusKDropsThroughAllButGroundNoDown()
+    public void PlatformsAboveAreUntaggedAndSPlusKDropsThroughAGroundPlatformButJumpsOnGroundNoDown()
     {
         var above = Thing("ground", X, Y + 0.1f);
         Touch(P, above);
@@ -71,7 +71,8 @@ public class VirusTests : EngineTest
         var noDown = Thing("groundNoDown", X, Y);
         Touch(P, noDown);
         Hold(1, KeyCode.S, KeyCode.K);
-        Assert.False(Physics2D.GetIgnoreCollision(noDown, Body));
+        Assert.True(P.isjump);
+        Assert.False(Physics2D.GetIgnoreCollision(noDown, Body) || Physics2D.GetIgnoreCollision(platform, Body));
     }
 
     [Fact]

@@ -16,13 +16,20 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        Dictionary<string, float> floats = new Dictionary<string, float>();
         public float speed = 1;
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out var v) ? v : 0;
+
+        // A copy made by Instantiate holds its own parameters.
+        internal void Own()
+        {
+            bools = new Dictionary<string, bool>(bools);
+            floats = new Dictionary<string, float>(floats);
+        }
     }
 
     public class AudioSource : Behaviour

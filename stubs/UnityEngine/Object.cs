@@ -49,6 +49,7 @@ namespace UnityEngine
                 var k = (Component)c.MemberwiseClone();
                 k.gameObject = go;
                 if (k is MonoBehaviour b) b.started = false;
+                if (k is Animator a) a.Own();
                 go.components.Add(k);
                 map[c] = k;
             }
