@@ -24,7 +24,8 @@ public class BGM : MonoBehaviour {
 			bgm1.enabled = false;
 			bgm2.enabled = true;
 		}
-		if (boss.hp<=0)
+		// Once bgm3 is on, the success scene is already on its way.
+		if (boss.hp<=0 && !bgm3.enabled)
 		{
 			bgm2.enabled = false;
 			bgm3.enabled = true;

@@ -9,6 +9,7 @@ public class Enemy2 : MonoBehaviour
     private SpriteRenderer render;
     private Rigidbody2D rig;
     private Animator ani;
+    private GameObject ground;
     public AudioSource deathVoice;
     public Transform camera;
     public GameObject death;
@@ -92,6 +93,7 @@ public class Enemy2 : MonoBehaviour
         if (col.gameObject.tag == "ground" || col.gameObject.tag == "groundNoDown")
         {
             isground = true;
+            ground = col.gameObject;
             isjump = false;
         }
     }
@@ -108,7 +110,7 @@ public class Enemy2 : MonoBehaviour
                 col.gameObject.tag = "ground";
             }
         }
-        if (col.gameObject.tag == "ground" || col.gameObject.tag == "groundNoDown")
+        if ((col.gameObject.tag == "ground" || col.gameObject.tag == "groundNoDown") && col.gameObject == ground)
         {
             isground = false;
         }

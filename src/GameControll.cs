@@ -38,7 +38,8 @@ public class GameControll : MonoBehaviour
             }
 
         }
-        if(player.GetComponent<PlayerControll>().isdeath)
+        // The last life (hp -1) has no icon; an icon already removed is skipped.
+        if(hp >= 0 && L[hp] != null && player.GetComponent<PlayerControll>().isdeath)
         {
             // Indexes the icons with the current hp, so L needs at least 11 entries for indices 0
             // to 10.

@@ -73,7 +73,7 @@ public class PlayerControll : MonoBehaviour
 		invincible_time = 2f;
 		force_jump = 3;
 		time_bullet = 0;
-        time_ = 1.5f;
+        time_ = 0.75f;
 		shineTime = 0;
 		enemy = null;
 
@@ -93,8 +93,9 @@ public class PlayerControll : MonoBehaviour
 			player_run();
 			player_attack();
 
-            // Fires only on a step where time_bullet is exactly 0.1f. Both Update and
-            // player_attack add to it while J is held and reset it to zero otherwise.
+            // Fires only on a step where time_bullet is exactly 0.1f. Only player_attack adds to it,
+            // once a step while J is held, so the frame rate can't skip a shot; both reset it to zero
+            // otherwise, and past time_ it wraps: a shot every 8 steps.
             if (time_bullet == 0.1f)
             {
                 player_shoot();
@@ -118,12 +119,7 @@ public class PlayerControll : MonoBehaviour
 			player_jump();
 		}
 
-        if (Input.GetKey(KeyCode.J))
-        {
-            time_bullet += 0.1f;
-
-        }
-        else
+        if (!Input.GetKey(KeyCode.J))
         {
             time_bullet = 0;
         }
@@ -591,8 +587,6 @@ public class PlayerControll : MonoBehaviour
 		//Reset the height of the player
 		if (col.gameObject.tag == "ground" || col.gameObject.tag == "Untagged")
 		{
-			ground = col.gameObject;
-
 			// The same height rule as on enter, re-applied as the player leaves the platform.
 			if (col.gameObject.transform.position.y >= transform.position.y + 0.1f)
 			{
@@ -609,7 +603,8 @@ public class PlayerControll : MonoBehaviour
 
 
 
-		if (col.gameObject.tag == "ground" || col.gameObject.tag == "groundNoDown")
+		// Only leaving the ground last landed on ends the footing; an adjacent one left behind does not.
+		if ((col.gameObject.tag == "ground" || col.gameObject.tag == "groundNoDown") && col.gameObject == ground)
 		{
 			isground = false;
 		}

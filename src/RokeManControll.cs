@@ -62,11 +62,13 @@ public class RokeManControll : MonoBehaviour {
     private bool isopen;
     private bool isladder_;
     private bool isdown_ladder;
+    private bool isladder_up;
     public bool issolid;
     public bool ismove;
     public bool isdeath;
 
     private GameObject StoneTouch;
+    private GameObject GroundTouch;
     private GameObject OpenLadder;
     private GameObject LadderTouch;
     //子弹预制体
@@ -297,11 +299,11 @@ public class RokeManControll : MonoBehaviour {
         {
             time_1 = 0;
         }
-        // While any hurt or throw timer is running, islife stays false and FixedUpdate skips
-        // player input.
+        // While any hurt or throw timer is running, or from stop_ladder to to_life, islife stays
+        // false and FixedUpdate skips player input.
         if (isstart)
         {
-            if (time_1 > 0 || time_ > 0|| throw_time>0)
+            if (time_1 > 0 || time_ > 0|| throw_time>0 || isladder_up)
             {
                 islife = false;
             }
@@ -822,6 +824,7 @@ public class RokeManControll : MonoBehaviour {
         {   
             isjump = false;//跳跃石碰撞体
             isground = true;
+            GroundTouch = coll.gameObject;
             isground_hurt = false;
             jump_ = jump;
             onGround.Play();
@@ -869,6 +872,7 @@ public class RokeManControll : MonoBehaviour {
             {
                 onGround.Play();
                 isground = true;
+                GroundTouch = coll.gameObject;
                 isjump = false;
                 isground_hurt = false;
                 jump_ = jump;
@@ -901,7 +905,8 @@ public class RokeManControll : MonoBehaviour {
     //碰撞结束判断
     private void OnCollisionExit2D(Collision2D coll)
     {
-        if (coll.gameObject.tag == "ground")
+        // Only leaving the ground last landed on ends the footing; an adjacent one left behind does not.
+        if (coll.gameObject.tag == "ground" && coll.gameObject == GroundTouch)
         {
             isjump = true;
             jump_ = 0f;
@@ -1028,6 +1033,7 @@ public class RokeManControll : MonoBehaviour {
         isjump = false;
         isground = true;
         islife = false;
+        isladder_up = true;
     }
 
     //切换动画后进入第一帧动画状况，解除角色锁定
@@ -1035,5 +1041,6 @@ public class RokeManControll : MonoBehaviour {
     {
         isjump = false;
         islife = true;
+        isladder_up = false;
     }
 }

@@ -19,6 +19,7 @@ public class gun_stone : MonoBehaviour
     {
         // Searched every frame because the player object is replaced on respawn.
         player = GameObject.FindGameObjectWithTag("player");
+        if (player == null) return;
 
         float x = transform.position.x - player.transform.position.x;
         float y = transform.position.y - player.transform.position.y;

@@ -8,6 +8,7 @@ public class quanyecha : MonoBehaviour
 {
     public Transform camera;
     public GameObject player;
+    private GameObject ground;
 
     public Animator ani;
     public Rigidbody2D rig;
@@ -43,6 +44,7 @@ public class quanyecha : MonoBehaviour
     {
         // Looked up every step because the player object is replaced on respawn.
         player = GameObject.FindGameObjectWithTag("player");
+        if (player == null) return;
         Vector3 position = camera.position; 
         // All behaviour runs only while the camera is within 1.2 units on x.
         if (Mathf.Abs(position.x - transform.position.x) < 1.2f)
@@ -172,13 +174,14 @@ public class quanyecha : MonoBehaviour
         if (coll.gameObject.tag == "ground")
         {
             isground = true;
+            ground = coll.gameObject;
             isjump = false;
             isbullet = false;
         }
     }
     private void OnCollisionExit2D(Collision2D coll)
     {
-        if (coll.gameObject.tag == "ground")
+        if (coll.gameObject.tag == "ground" && coll.gameObject == ground)
         {
             isground = false;
         }

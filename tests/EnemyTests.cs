@@ -60,6 +60,8 @@ public class EnemyTests : EngineTest
         sensor.enemy2 = e;
         var ground = Thing("ground");
         Touch(e, ground);
+        Touch(e, Thing("ground", 3));
+        Separate(e, ground);
         Enter(e, Thing("bullet"));
         Engine.Step();
         Assert.Equal(3, At(e).x);
@@ -225,7 +227,10 @@ public class EnemyTests : EngineTest
         var q = Spawn<quanyecha>("enemy", 1);
         var sensor = Levels.Make("sensor", "Untagged", 0, 0, q.transform).AddComponent<quanyecha1>();
         sensor.quanyecha = q;
-        Touch(q, Thing("ground"));
+        var ground = Thing("ground");
+        Touch(q, ground);
+        Touch(q, Thing("ground", 1));
+        Separate(q, ground);
         Engine.Step(5);
         Assert.Equal(0.96f, At(q).x, 4);
         Assert.True(q.render.flipX);

@@ -23,6 +23,8 @@ public abstract class EngineTest
 
     protected static void Touch(Component target, Component other) => target.SendMessage("OnCollisionEnter2D", new Collision2D(other.gameObject));
 
+    protected static void Separate(Component target, Component other) => target.SendMessage("OnCollisionExit2D", new Collision2D(other.gameObject));
+
     protected static void Enter(Component target, Component other) => target.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
 
     protected static GameObject[] All(string tag) => GameObject.FindGameObjectsWithTag(tag);

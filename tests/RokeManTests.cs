@@ -56,11 +56,15 @@ public class RokeManTests : EngineTest
     public void KJumpsOnlyFromTheGroundAndNotOnALadder()
     {
         Unlock();
+        var next = Thing("ground", 0.3f);
+        Touch(hero, next);
+        Separate(hero, GameObject.FindGameObjectWithTag("ground").transform);
         Body.gravityScale = 0;
         Hold(1, KeyCode.K);
         Assert.Equal(new Vector2(0, 2.5f), Body.velocity);
         Assert.Equal(1, Body.gravityScale);
         Body.velocity = new Vector2(0, 0);
+        Separate(hero, next);
         Move(0, 0.5f);
         Levels.Play(1);
         Hold(1, KeyCode.K);

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -65,6 +66,7 @@ public class VirusTests : EngineTest
         var platform = Thing("Untagged", X, Y);
         Touch(P, platform);
         Assert.Equal("ground", platform.tag);
+        Separate(P, GameObject.FindGameObjectWithTag("ground").transform);
         Hold(1, KeyCode.S, KeyCode.K);
         Assert.True(Physics2D.GetIgnoreCollision(platform, Body));
         Assert.False(P.isjump);
@@ -143,8 +145,11 @@ public class VirusTests : EngineTest
     {
         game.hp = -1;
         var player = P;
+        var log = new StringWriter();
+        System.Console.SetError(log);
         Touch(player, Thing("Finish", X - 0.2f));
         Levels.Play(149);
+        Assert.Empty(log.ToString());
         Assert.True(player.isdeath);
         Assert.Equal(new Vector2(0.6f, 2), player.GetComponent<Rigidbody2D>().velocity);
         Assert.Null(Scene);
@@ -160,12 +165,15 @@ public class VirusTests : EngineTest
     {
         var first = game.player;
         Assert.Equal(9, game.hp);
+        var log = new StringWriter();
+        System.Console.SetError(log);
         Touch(P, Thing("Finish"));
         Levels.Play(1);
         Assert.True(game.L[9] == null);
         Assert.True(game.L[8] != null);
         Levels.Play(100);
         Assert.True(first == null);
+        Assert.Empty(log.ToString());
         Assert.True(game.player != null);
         Assert.Equal(8, game.hp);
         Assert.Equal(game.relife.transform.position.x, X);

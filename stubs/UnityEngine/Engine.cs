@@ -69,7 +69,7 @@ namespace UnityEngine
             destroys.Remove(o);
             o.destroyed = o.transform.destroyed = true;
             foreach (var c in o.components) c.destroyed = true;
-            foreach (var child in o.transform.children.ToList()) Remove(child.gameObject);
+            foreach (var child in o.transform.children.ToList()) Remove(child.owner);
             objects.Remove(o);
         }
 

@@ -108,11 +108,18 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        public GameObject gameObject { get; internal set; }
+        internal GameObject owner;
+        // A destroyed component's object can't be reached: the engine throws.
+        public GameObject gameObject { get => destroyed ? throw new MissingReferenceException(GetType().Name + " has been destroyed") : owner; internal set => owner = value; }
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         public void SendMessage(string method, object arg = null) => gameObject.SendMessage(method, arg);
+    }
+
+    public class MissingReferenceException : System.Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class Behaviour : Component
