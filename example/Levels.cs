@@ -143,6 +143,14 @@ public static class Levels
         return h;
     }
 
+    // Holds the keys through the frames, then releases them.
+    public static void Hold(int frames, params KeyCode[] keys)
+    {
+        foreach (var k in keys) Input.Press(k);
+        Play(frames);
+        foreach (var k in keys) Input.Release(k);
+    }
+
     // Runs frames; after each one the player lands on the ground when at or below its height, and leaves it
     // when it rises above.
     public static void Play(int frames)

@@ -29,10 +29,8 @@ public static class Program
         {
             var parts = step.Split(':');
             var keys = parts[0] == "-" ? new KeyCode[0] : parts[0].Split('+').Select(k => Enum.Parse<KeyCode>(k)).ToArray();
-            foreach (var k in keys) Input.Press(k);
             var frames = int.Parse(parts[1]);
-            Levels.Play(frames);
-            foreach (var k in keys) Input.Release(k);
+            Levels.Hold(frames, keys);
             frame += frames;
             var player = GameObject.FindGameObjectWithTag("player");
             var camera = GameObject.FindGameObjectWithTag("MainCamera");

@@ -19,6 +19,19 @@ public class EnemyTests : EngineTest
 
     static bool Ani(Component c, string name) => c.GetComponent<Animator>().GetBool(name);
 
+    // Its animator, turned off, stays off while the camera is far and is on after a step within reach of it.
+    static Animator Wakes(Component e)
+    {
+        var ani = e.GetComponent<Animator>();
+        ani.enabled = false;
+        Engine.Step();
+        Assert.False(ani.enabled);
+        Move(e, 1);
+        Engine.Step();
+        Assert.True(ani.enabled);
+        return ani;
+    }
+
     // Takes exactly `hits` player bullets to remove it, leaving its death effect.
     static void ShootDown(MonoBehaviour e, int hits)
     {
@@ -102,15 +115,10 @@ public class EnemyTests : EngineTest
     public void Enemy5WakesOnceTheCameraIsNearAndFires()
     {
         var e = Spawn<enemy5>("enemy", 2);
-        var ani = e.GetComponent<Animator>();
-        ani.enabled = false;
         Engine.Step();
         Enter(e, Thing("bullet"));
-        Assert.False(ani.enabled);
         Assert.Equal(10, e.hp);
-        Move(e, 1);
-        Engine.Step();
-        Assert.True(ani.enabled && ani.GetBool("IsDown"));
+        Assert.True(Wakes(e).GetBool("IsDown"));
         e.SendMessage("tank");
         Assert.Single(All("enemy5.bullet"));
         ShootDown(e, 10);
@@ -137,13 +145,7 @@ public class EnemyTests : EngineTest
     public void TankWakesNearTheCameraAndAfterShootFiresAtOnceThenEveryCycle()
     {
         var t = Spawn<tank>("enemy", 2);
-        var ani = t.GetComponent<Animator>();
-        ani.enabled = false;
-        Engine.Step();
-        Assert.False(ani.enabled);
-        Move(t, 1);
-        Engine.Step();
-        Assert.True(ani.enabled);
+        Wakes(t);
         Assert.Empty(All("tank.pre_paodan"));
         t.SendMessage("shoot");
         Engine.Step(30);

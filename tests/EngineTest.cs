@@ -11,12 +11,7 @@ public abstract class EngineTest
 
     protected static string Scene => SceneManager.GetActiveScene().name;
 
-    protected static void Hold(int frames, params KeyCode[] keys)
-    {
-        foreach (var k in keys) Input.Press(k);
-        Levels.Play(frames);
-        foreach (var k in keys) Input.Release(k);
-    }
+    protected static void Hold(int frames, params KeyCode[] keys) => Levels.Hold(frames, keys);
 
     // An object with a collider, tagged and named alike.
     protected static Collider2D Thing(string tag, float x = 0, float y = 0) => Levels.Make(tag, tag, x, y).AddComponent<BoxCollider2D>();
