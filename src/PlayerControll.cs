@@ -263,7 +263,7 @@ public class PlayerControll : MonoBehaviour
 			render.enabled = true;
 			rig.velocity = new Vector3(forceDeath, 2, 0);
 			// enemy is set by the collision or trigger that raised isdeath, before this runs.
-			Physics2D.IgnoreCollision(enemy.gameObject.GetComponent<Collider2D>(), GetComponent<Collider2D>(), true);
+			Physics2D.IgnoreCollision(enemy.GetComponent<Collider2D>(), GetComponent<Collider2D>(), true);
 			// Clearing islife stops all further input, movement and repeat death handling.
 			islife = false;
 
@@ -393,7 +393,7 @@ public class PlayerControll : MonoBehaviour
 
 			if (isdown == true && isjump == true && isrun==false)
 			{
-				GameObject gun_ = Instantiate(bullet, gun_jump_down.position, gun_jump_down.rotation);
+				Instantiate(bullet, gun_jump_down.position, gun_jump_down.rotation);
 
 
 			} 
@@ -401,55 +401,55 @@ public class PlayerControll : MonoBehaviour
 			{
 				if (isdown == true && isrun == true)
 				{
-					GameObject gun_ = Instantiate(bullet, gun_left_down.position, gun_left_down.rotation);
+					Instantiate(bullet, gun_left_down.position, gun_left_down.rotation);
 
 				}
 				else if (isup == true && isrun == true)
 				{
-					GameObject gun_ = Instantiate(bullet, gun_left_up.position, gun_left_up.rotation);
+					Instantiate(bullet, gun_left_up.position, gun_left_up.rotation);
 
 				}
 				else if(isdown == true && isrun == false)
 				{
-					GameObject gun_ = Instantiate(bullet, gun_down_left.position, gun_down_left.rotation);
+					Instantiate(bullet, gun_down_left.position, gun_down_left.rotation);
 
 				}
 				else if(isup == true && isrun == false)
 				{
-					GameObject gun_ = Instantiate(bullet, gun_up_left.position, gun_up_left.rotation);
+					Instantiate(bullet, gun_up_left.position, gun_up_left.rotation);
 
 				}
 				else
 				{
-					GameObject gun_ = Instantiate(bullet, gun_left.position, gun_left.rotation);
+					Instantiate(bullet, gun_left.position, gun_left.rotation);
 				}
 
 
 			}
 			else if (isdown == true && isrun == true)
 			{
-				GameObject gun_ = Instantiate(bullet, gun_right_down.position, gun_right_down.rotation);
+				Instantiate(bullet, gun_right_down.position, gun_right_down.rotation);
 
 			}
 			else if (isup == true && isrun == true)
 			{
-				GameObject gun_ = Instantiate(bullet, gun_right_up.position, gun_right_up.rotation);
+				Instantiate(bullet, gun_right_up.position, gun_right_up.rotation);
 
 			}
 			else if (isdown == true && isrun == false)
 			{
-				GameObject gun_ = Instantiate(bullet, gun_down_right.position, gun_down_right.rotation);
+				Instantiate(bullet, gun_down_right.position, gun_down_right.rotation);
 
 			}
 			else if (isup == true && isrun == false)
 			{
-				GameObject gun_ = Instantiate(bullet, gun_up_right.position, gun_up_right.rotation);
+				Instantiate(bullet, gun_up_right.position, gun_up_right.rotation);
 
 			}
 
 			else
 			{
-				GameObject gun_ = Instantiate(bullet, gun_right.position, gun_right.rotation);
+				Instantiate(bullet, gun_right.position, gun_right.rotation);
 			}
 
 

@@ -10,7 +10,6 @@ public class RokeManGameControll : MonoBehaviour {
     public GameObject player_;
     public GameObject prefab_death;
     private GameObject a;
-    private GameObject b;
     public Transform[] tran1;
     public Transform[] tran2;
     public RokeManControll player;
@@ -62,8 +61,7 @@ public class RokeManGameControll : MonoBehaviour {
         if (t > 3)
         {
             a = Instantiate(this.zhuankuai, tran1[i].position, tran1[i].rotation);
-            b = a;
-            Destroy(b, 4);
+            Destroy(a, 4);
             i++;
             t = 0;
         }
@@ -83,8 +81,7 @@ public class RokeManGameControll : MonoBehaviour {
         if (t_1 > 3)
         {
             a = Instantiate(this.zhuankuai, tran2[i_1].position, tran2[i_1].rotation);
-            b = a;
-            Destroy(b, 4);
+            Destroy(a, 4);
             i_1++;
             t_1 = 0;
         }

@@ -50,7 +50,7 @@ public class UFO : MonoBehaviour {
 
 	//Shoot
 	public void shoot(){
-		GameObject gun_ = Instantiate(bullet, gun.position, gun.rotation);
+		Instantiate(bullet, gun.position, gun.rotation);
 
 	}
 

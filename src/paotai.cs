@@ -45,11 +45,10 @@ public class paotai : MonoBehaviour
     /// </summary>
     void shoot()
     {
-        GameObject Ob = null;
-        Ob = Instantiate(paodan, gun.position, gun.rotation);
+        GameObject shell = Instantiate(paodan, gun.position, gun.rotation);
 
-        Ob.GetComponent<Rigidbody2D>().velocity = new Vector3(-2, 2, 0);
-        Destroy(Ob.gameObject, 1);
+        shell.GetComponent<Rigidbody2D>().velocity = new Vector3(-2, 2, 0);
+        Destroy(shell, 1);
 
     }
     private void OnTriggerEnter2D(Collider2D col)

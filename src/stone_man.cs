@@ -25,8 +25,6 @@ public class stone_man : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Result is never used; the call only costs a tag search each frame.
-        GameObject Player = GameObject.FindGameObjectWithTag("player");
         run();
         
     }
