@@ -9,7 +9,7 @@ public class RokeManGameControll : MonoBehaviour {
     public GameObject zhuankuai;
     public GameObject player_;
     public GameObject prefab_death;
-    private GameObject a;
+    private GameObject block;
     public Transform[] tran1;
     public Transform[] tran2;
     public RokeManControll player;
@@ -30,12 +30,12 @@ public class RokeManGameControll : MonoBehaviour {
 	void Update () {
         if (player.Trigger_1)
         {
-            Loaction_1();
+            Location_1();
 
         }
         if (player.Trigger_2)
         {
-            Loaction_2();
+            Location_2();
         }
         // The search finds nothing after the hero is destroyed, so the death effect and the Invoke
         // fire only once.
@@ -53,15 +53,15 @@ public class RokeManGameControll : MonoBehaviour {
     }
 
     //区域一函数效果
-    private void Loaction_1() {
+    private void Location_1() {
         //0.016 * 150 = 2.4； 系数与出现的转换条倍数相对
         t += Time.deltaTime;
         // Every 3 s a block appears at the next spawn point and is destroyed after 4 s, so each
         // block overlaps the next one for 1 s.
         if (t > 3)
         {
-            a = Instantiate(this.zhuankuai, tran1[i].position, tran1[i].rotation);
-            Destroy(a, 4);
+            block = Instantiate(this.zhuankuai, tran1[i].position, tran1[i].rotation);
+            Destroy(block, 4);
             i++;
             t = 0;
         }
@@ -75,13 +75,13 @@ public class RokeManGameControll : MonoBehaviour {
     }
 
     //区域二函数效果
-    private void Loaction_2()
+    private void Location_2()
     {
         t_1 += Time.deltaTime;
         if (t_1 > 3)
         {
-            a = Instantiate(this.zhuankuai, tran2[i_1].position, tran2[i_1].rotation);
-            Destroy(a, 4);
+            block = Instantiate(this.zhuankuai, tran2[i_1].position, tran2[i_1].rotation);
+            Destroy(block, 4);
             i_1++;
             t_1 = 0;
         }

@@ -52,9 +52,9 @@ public class buffer : MonoBehaviour
 			if (ishurt)
 			{
 				Instantiate(death, death_position.position, death_position.rotation);
-				GameObject bullet= Instantiate(buffer_1, death_position.position, death_position.rotation);
+				GameObject item = Instantiate(buffer_1, death_position.position, death_position.rotation);
 				// The spawned item is launched upward at 2 units per second.
-				bullet.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, 2);
+				item.GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, 2);
 				Destroy(gameObject);
 			}
 			else
