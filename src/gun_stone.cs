@@ -26,7 +26,7 @@ public class gun_stone : MonoBehaviour
 
         // Atan2 gives the direction from player to this object; subtracting 180 degrees flips it
         // to point toward the player.
-        angle = Mathf.Atan2(y, x) * 180 / 3.1415927f - 180;
+        angle = Mathf.Atan2(y, x) * 180 / Mathf.PI - 180;
 
         transform.localEulerAngles = new Vector3(0, 0, angle);
     }
